@@ -129,8 +129,9 @@ public class CameraTransition : MonoBehaviour
                 // transition.
                 if (DoneCallback != null)
                 {
-                    DoneCallback();
+                    PublicConstants.SimpleCallback Done = DoneCallback;
                     DoneCallback = null;
+                    Done();
                 }
             }
             else

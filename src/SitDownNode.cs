@@ -184,8 +184,8 @@ public class SitDownNode : ConversationNode
 			bMaxTimeSet = true;
 			// Total duration is sit clip plus one walk cycle; for a 2 s sit and a 1 s walk,
 			// MaxTime is 3 and the turn finishes at 1 s.
-			MaxTime = AnimController.GetLength() + WalkLength;
-			SitDownTime = AnimController.GetLength();
+			MaxTime = MyCharacter.GetAnimationLength(NameOnly) + WalkLength;
+			SitDownTime = MyCharacter.GetAnimationLength(NameOnly);
 		}	
 		float Percent = CurrentTime / MaxTime;
 		float TurnPercent = 1.0f;

@@ -20,7 +20,7 @@ public class UIManager : MonoBehaviour
         UIPrefabExists Exists = UIPrefabExists.GetInstance();
         if (Exists == null)
         {
-            Instantiate(UIPrefab);
+            CurrentPrefab = Instantiate(UIPrefab) as GameObject;
         }
         else if (!Exists.IsInGame())
         {

@@ -28,5 +28,6 @@ public class UITools : MonoBehaviour {
 	
 	public static void SetActiveSelf(GameObject go, bool state) 
 	{
+		go.SetActive(state);
 	}
 }

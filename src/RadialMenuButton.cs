@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the radial menu's Speak, Take and Use buttons: a highlight shown while the mouse is over
+/// an enabled button.
+/// </summary>
+public class RadialMenuButton : MonoBehaviour
+{
+    public UISprite Highlight;
+
+    protected bool bEnabled;
+    protected bool bMouseOver;
+
+    //! show or hide the highlight
+    public void DoHover(bool b)
+    {
+        NGUITools.SetActive(Highlight.gameObject, b);
+    }
+
+    /// <summary>
+    /// A disabled button ignores presses and shows no highlight; enabled again, it is highlighted if the
+    /// mouse is still over it.
+    /// </summary>
+    public void SetEnabled(bool b)
+    {
+        bEnabled = b;
+        DoHover(bEnabled && bMouseOver);
+    }
+}
