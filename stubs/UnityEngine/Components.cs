@@ -7,11 +7,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
-
-        internal override void CopyTo(Component clone)
-        {
-            ((Camera)clone).rect = rect;
-        }
     }
 
     public class AudioListener : Behaviour
@@ -46,7 +41,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
 
         bool bPlaying;
         float PlayTime;
@@ -71,18 +65,10 @@ namespace UnityEngine
                 PlayTime += dt;
                 if (PlayTime >= clip.length)
                 {
-                    bPlaying = loop;
+                    bPlaying = false;
                     PlayTime = 0f;
                 }
             }
-        }
-
-        internal override void CopyTo(Component clone)
-        {
-            AudioSource C = (AudioSource)clone;
-            C.clip = clip;
-            C.volume = volume;
-            C.loop = loop;
         }
     }
 
@@ -245,11 +231,6 @@ namespace UnityEngine
             return S != null && S.enabled;
         }
 
-        public bool Play(string name)
-        {
-            return CrossFade(name, 0f);
-        }
-
         //! the named state plays from where it is (from the start if stopped); the others stop
         public bool CrossFade(string name, float fadeLength = 0.3f)
         {
@@ -325,14 +306,6 @@ namespace UnityEngine
                 }
             }
             StartQueued();
-        }
-
-        internal override void CopyTo(Component clone)
-        {
-            foreach (AnimationState S in States)
-            {
-                ((Animation)clone).AddClip(S.clip, S.name);
-            }
         }
     }
 }

@@ -24,13 +24,11 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> Held = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> Down = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> Up = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> NextDown = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> NextUp = new HashSet<KeyCode>();
 
-        public static bool GetKey(KeyCode key) { return Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return Down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return Up.Contains(key); }
     }

@@ -32,7 +32,6 @@ namespace UnityEngine
             Scene.Coroutines.Clear();
             Scene.PendingDestroy.Clear();
             Resources.Assets.Clear();
-            Input.Held.Clear();
             Input.NextDown.Clear();
             Input.NextUp.Clear();
             Input.Down.Clear();
@@ -125,18 +124,16 @@ namespace UnityEngine
             }
         }
 
-        //! down on the next frame, held until released
+        //! down on the next frame
         public static void PressKey(KeyCode key)
         {
             Input.NextDown.Add(key);
-            Input.Held.Add(key);
         }
 
         //! up on the next frame
         public static void ReleaseKey(KeyCode key)
         {
             Input.NextUp.Add(key);
-            Input.Held.Remove(key);
         }
 
         public static void SetScreenSize(int width, int height)

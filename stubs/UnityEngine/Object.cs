@@ -49,11 +49,6 @@ namespace UnityEngine
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
         /// <summary>
         /// Clones a GameObject's hierarchy (or a component's, returning the clone's component): public
         /// and [SerializeField] fields are copied, references into the hierarchy point at the clones,
@@ -259,7 +254,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
 
         //! the first active object in the scene with this name
         public static GameObject Find(string name)
@@ -319,11 +313,6 @@ namespace UnityEngine
         {
         }
 
-        //! copies the engine's own state onto a clone
-        internal virtual void CopyTo(Component clone)
-        {
-        }
-
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
@@ -333,7 +322,6 @@ namespace UnityEngine
         public Renderer renderer { get { return gameObject.renderer; } }
         public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
         public Animation animation { get { return gameObject.animation; } }
-        public Camera camera { get { return gameObject.camera; } }
     }
 
     public class Behaviour : Component
@@ -569,7 +557,6 @@ namespace UnityEngine
             {
                 ((Behaviour)clone).bEnabled = ((Behaviour)source).bEnabled;
             }
-            source.CopyTo(clone);
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)

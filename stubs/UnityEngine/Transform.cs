@@ -120,17 +120,5 @@ namespace UnityEngine
         {
             return Children[index];
         }
-
-        public Transform Find(string name)
-        {
-            foreach (Transform Child in Children)
-            {
-                if (Child.name == name)
-                {
-                    return Child;
-                }
-            }
-            return null;
-        }
     }
 }
