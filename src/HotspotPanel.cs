@@ -5,13 +5,6 @@ using UnityEngine;
 /// </summary>
 public class HotspotPanel : MonoBehaviour
 {
-    protected static HotspotPanel Instance;
-
-    void Awake()
-    {
-        Instance = this;
-    }
-
     //! the panel starts hidden: no hotspot is under the mouse yet
     void Start()
     {
@@ -21,20 +14,14 @@ public class HotspotPanel : MonoBehaviour
         }
     }
 
-    //! called by UIManager outside play mode, where Awake is not run
+    //! called by UIManager outside play mode, where Awake is not run; the panel has nothing to wake
     public void EditorAwake()
     {
-        Awake();
     }
 
     //! called by UIManager outside play mode, where Start is not run
     public void EditorStart()
     {
         Start();
-    }
-
-    public static HotspotPanel GetInstance()
-    {
-        return Instance;
     }
 }

@@ -3,21 +3,8 @@ using UnityEngine;
 //! the camera that draws the UI prefab
 public class UserInterfaceCamera : MonoBehaviour
 {
-    protected static UserInterfaceCamera Instance;
-
-    void Awake()
-    {
-        Instance = this;
-    }
-
-    //! called by UIManager outside play mode, where Awake is not run
+    //! called by UIManager outside play mode, where Awake is not run; the camera has nothing to wake
     public void EditorAwake()
     {
-        Awake();
-    }
-
-    public static UserInterfaceCamera GetInstance()
-    {
-        return Instance;
     }
 }
