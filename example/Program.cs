@@ -104,8 +104,7 @@ static class Program
         GameObject Cams = Make("Cameras");
         CameraManager CM = Cams.AddComponent<CameraManager>();
         CM.Main = Camera("MainCamera");
-        CM.Cams = new GameCamera[] { CM.Main, Camera("CloseUp") };
-        CM.Main.gameObject.AddComponent<Screenshot>();
+        CM.Cams = new GameCamera[] { CM.Main };
 
         // Mel, and the digital camera she can take
         GameObject Mel = Make("Mel");
@@ -137,9 +136,7 @@ static class Program
         AudioManager Audio = Managers.AddComponent<AudioManager>();
         Audio.LevelEffects = new AudioSource[] { Sound("Click", 0.1f) };
         Audio.PickUpEffect = Sound("PickUp", 0.5f);
-        Managers.AddComponent<HotspotManager>().Hotspots = new Hotspot[] { CameraHotspot };
         Managers.AddComponent<CharacterManager>().Characters = new Character[] { MelChar };
-        Managers.AddComponent<PointManager>().Points = new Transform[0];
         Managers.AddComponent<StreamManager>();
         Managers.AddComponent<UIManager>().UIPrefab = BuildUI();
         Managers.SetActive(true);

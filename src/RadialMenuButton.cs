@@ -19,11 +19,13 @@ public class RadialMenuButton : MonoBehaviour
 
     /// <summary>
     /// A disabled button ignores presses and shows no highlight; enabled again, it is highlighted if the
-    /// mouse is still over it.
+    /// mouse went over it since. Disabling forgets the mouse-over, as the menu hides the button on close
+    /// and a hidden button hears no hover end.
     /// </summary>
     public void SetEnabled(bool b)
     {
         bEnabled = b;
+        bMouseOver = bMouseOver && b;
         DoHover(bEnabled && bMouseOver);
     }
 }

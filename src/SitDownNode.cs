@@ -142,8 +142,8 @@ public class SitDownNode : ConversationNode
 	public override void Begin()
 	{
 		fTime = 0;
-    	// Zeroed here and fixed on the first update, because the clip lengths are read from the
-    	// animation controller only once it is running.
+    	// Zeroed here and fixed on the first update, from the sit clip's length that the
+    	// character gives and the walk length read at preload.
     	MaxTime = 0;
 		SitDownTime = 0;
     	CurrentTime = 0;

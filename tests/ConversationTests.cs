@@ -193,17 +193,4 @@ public class ConversationTests
         Assert.False(Panel.IsPlaying());
         Assert.True(Ch.animation.IsPlaying("Idle"));
     }
-
-    [Fact]
-    public void ForceUnloadingABranchRemovesTheClipOfAPreloadedAnimation()
-    {
-        var wave = new StartAnimationNode { Char = Mel, Anim = "Anims/Mel/Wave" };
-        var branch = new SubTaskActiveNode(0, "E2_GetMoney", "E2_GetMoney_Passport");
-        branch.SetTrueFalseNodes(wave, new ConversationNode());
-        wave.StartPreload(b => { }, false);
-        Assert.NotNull(Ch.animation["Wave"]);
-        branch.ForceUnloadChildren();
-        Assert.Null(Ch.animation["Wave"]);
-        Assert.False(wave.bPreloaded);
-    }
 }

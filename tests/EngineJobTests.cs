@@ -120,6 +120,26 @@ public class EngineJobTests
     }
 
     [Fact]
+    public void BedsideDrawerHoldsThenSlidesOpenAndBackClosed()
+    {
+        BedsideDrawer Drawer = new GameObject("Drawer").AddComponent<BedsideDrawer>();
+
+        Messenger<bool>.Broadcast(MessengerMessageType.OpenBedsideDrawer, true);
+        Steps(3, 0.25f);
+        Assert.Equal(0f, Drawer.transform.position.x, 3);
+        Host.Step(0.375f);
+        Assert.Equal(0.175f, Drawer.transform.position.x, 3);
+        Host.Step(0.375f);
+        Assert.Equal(0.35f, Drawer.transform.position.x, 3);
+
+        Messenger<bool>.Broadcast(MessengerMessageType.CloseBedsideDrawer, true);
+        Steps(3, 0.25f);
+        Assert.Equal(0.35f, Drawer.transform.position.x, 3);
+        Host.Step(0.75f);
+        Assert.Equal(0f, Drawer.transform.position.x, 3);
+    }
+
+    [Fact]
     public void CameraFlashPlaysBothSystemsAfterTheDelayNotBefore()
     {
         GameObject Go = new GameObject("Flash");

@@ -170,6 +170,11 @@ public class MenuTests
         Assert.False(Take.gameObject.activeSelf);
         Assert.True(H.TakeConversation.bStarted);
         Assert.False(H.SpeakConversation.bStarted);
+
+        // the mouse left the button while it was hidden: opened on another hotspot, it is not lit
+        new GameObject("Sink").AddComponent<Hotspot>().SendMessage("OnMouseUpAsButton");
+        Assert.True(Take.gameObject.activeSelf);
+        Assert.False(Take.Highlight.gameObject.activeSelf);
     }
 
     [Fact]

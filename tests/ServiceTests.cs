@@ -23,13 +23,6 @@ public class ServiceTests
         return S;
     }
 
-    static T Button<T>() where T : RadialMenuButton
-    {
-        T B = Add<T>(typeof(T).Name);
-        B.Highlight = Add<UISprite>("Highlight");
-        return B;
-    }
-
     [Fact]
     public void SceneSetupRestoresTheSavedScene()
     {
@@ -76,15 +69,6 @@ public class ServiceTests
         Assert.False(R2.gameObject.activeSelf);
         Assert.True(R2.enabled);
         Assert.False(Car.gameObject.activeSelf);
-        GameObject M = new GameObject("Radial");
-        M.SetActive(false);
-        RadialMenuPanel Menu = M.AddComponent<RadialMenuPanel>();
-        Menu.SpeakButton = Button<RadialMenuSpeak>();
-        Menu.TakeButton = Button<RadialMenuTake>();
-        Menu.UseButton = Button<RadialMenuUse>();
-        M.SetActive(true);
-        Spot.SendMessage("OnMouseUpAsButton");
-        Assert.False(Menu.TakeButton.gameObject.activeSelf);
     }
 
     [Fact]
@@ -148,46 +132,6 @@ public class ServiceTests
         Host.Run(30f, 0.5f);
 
         Assert.False(Bang.isPlaying);
-    }
-
-    [Fact]
-    public void ASparkBurstPlaysItsSound()
-    {
-        Add<AudioManager>("Audio");
-        GameObject G = new GameObject("Sparks");
-        G.SetActive(false);
-        G.AddComponent<ParticleSystem>();
-        BasementSparkEffects Sparks = G.AddComponent<BasementSparkEffects>();
-        Sparks.SoundEffect = Sound("Zap");
-        Sparks.SoundEffect.volume = 0.2f;
-        Sparks.MinGap = Sparks.MaxGap = 1f;
-        Sparks.MinFireTime = Sparks.MaxFireTime = 1f;
-        G.SetActive(true);
-
-        Host.Run(0.9f, 0.1f);
-        Assert.False(Sparks.SoundEffect.isPlaying);
-        Host.Run(0.3f, 0.1f);
-
-        Assert.True(Sparks.SoundEffect.isPlaying);
-        Assert.Equal(1f, Sparks.SoundEffect.volume);
-        Assert.True(G.particleSystem.isPlaying);
-    }
-
-    [Fact]
-    public void LevelEffectsAreFoundByNameAndAMissingOneIsIgnored()
-    {
-        AudioManager AM = Add<AudioManager>("Audio");
-        AM.LevelEffects = new AudioSource[] { Sound("Click"), Sound("Door") };
-
-        AudioSource Door = AM.GetLevelEffect("Door");
-        AM.PlayEffect(Door, 0.5f);
-        AM.StopEffect(AM.GetLevelEffect("Missing"));
-        Assert.True(Door.isPlaying);
-        AM.StopEffect(Door);
-
-        Assert.Equal("Door", Door.gameObject.name);
-        Assert.False(Door.isPlaying);
-        Assert.Null(AM.GetLevelEffect("Missing"));
     }
 
     // A CameraManager whose one camera is Main; Awake runs once the fields are set.

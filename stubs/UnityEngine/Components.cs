@@ -118,20 +118,13 @@ namespace UnityEngine
     public enum WrapMode
     {
         Default = 0,
-        Once = 1,
-        Clamp = 1,
         Loop = 2,
-        PingPong = 4,
         ClampForever = 8
     }
 
     public class AnimationClip : Object
     {
         public float length;
-
-        public AnimationClip()
-        {
-        }
 
         public AnimationClip(string name, float length)
         {
@@ -152,7 +145,7 @@ namespace UnityEngine
 
         public float length { get { return clip != null ? clip.length : 0f; } }
 
-        //! moves time by speed, clamped at the ends, looping or ping-ponging as the wrap mode says
+        //! moves time by speed, clamped at the ends or looping as the wrap mode says
         internal void Advance(float dt)
         {
             time += speed * dt;
@@ -165,15 +158,10 @@ namespace UnityEngine
                     time += L;
                 }
             }
-            else if (wrapMode == WrapMode.PingPong && L > 0f && (time > L || time < 0f))
-            {
-                time = time > L ? 2f * L - time : -time;
-                speed = -speed;
-            }
             else if ((speed > 0f && time >= L) || (speed < 0f && time <= 0f))
             {
                 time = Mathf.Clamp(time, 0f, L);
-                // Default, Once and Clamp stop at the end; ClampForever keeps playing the last frame.
+                // Default stops at the end; ClampForever keeps playing the last frame.
                 enabled = wrapMode == WrapMode.ClampForever;
             }
         }
@@ -182,8 +170,6 @@ namespace UnityEngine
     //! the legacy animation component: clips held by name, states that play by their time and speed
     public class Animation : Behaviour
     {
-        public WrapMode wrapMode;
-
         readonly List<AnimationState> States = new List<AnimationState>();
 
         public AnimationState this[string name]
@@ -216,7 +202,6 @@ namespace UnityEngine
                 States.Add(S);
             }
             S.clip = clip;
-            S.wrapMode = wrapMode;
         }
 
         //! removes the clip and every state that plays it

@@ -14,7 +14,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         A,
         K,
         P,

@@ -39,29 +39,14 @@ namespace UnityEngine
             return !IsNull(o);
         }
 
-        public override bool Equals(object o)
-        {
-            return ReferenceEquals(this, o);
-        }
-
-        public override int GetHashCode()
-        {
-            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        }
-
         /// <summary>
         /// Clones a GameObject's hierarchy (or a component's, returning the clone's component): public
-        /// and [SerializeField] fields are copied, references into the hierarchy point at the clones,
-        /// and the clones get Awake and OnEnable. Other objects are copied member by member.
+        /// fields are copied, references into the hierarchy point at the clones, and the clones get
+        /// Awake and OnEnable.
         /// </summary>
         public static Object Instantiate(Object original)
         {
-            GameObject Source = original is Component ? ((Component)original).gameObject : original as GameObject;
-            if (Source == null)
-            {
-                return (Object)original.MemberwiseClone();
-            }
-
+            GameObject Source = original is Component ? ((Component)original).gameObject : (GameObject)original;
             Dictionary<Object, Object> Map = new Dictionary<Object, Object>();
             GameObject Clone = Scene.CloneObject(Source, null, Map);
             Clone.name = Source.name + "(Clone)";
@@ -128,10 +113,6 @@ namespace UnityEngine
         internal bool bPrefab;
 
         public Transform transform { get; private set; }
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -246,11 +227,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return (T)(object)GetComponentInChildren(typeof(T));
-        }
-
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
@@ -314,9 +290,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
         public Renderer renderer { get { return gameObject.renderer; } }
@@ -403,11 +377,6 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
-
     /// <summary>
     /// The scene: every object and component, the messages Unity sends them by name, and the
     /// bookkeeping of the frame loop that Host drives.
@@ -444,7 +413,7 @@ namespace UnityEngine
             return Found;
         }
 
-        //! calls a message by name; a coroutine message (IEnumerator) is started as a coroutine
+        //! calls a message by name
         internal static void Send(Component c, string name, object arg = null)
         {
             MethodInfo M = FindMethod(c.GetType(), name, arg == null ? 0 : 1) ?? FindMethod(c.GetType(), name, arg == null ? 1 : 0);
@@ -453,19 +422,14 @@ namespace UnityEngine
                 return;
             }
             object[] Args = M.GetParameters().Length == 0 ? null : new object[] { arg };
-            object Result;
             try
             {
-                Result = M.Invoke(c, Args);
+                M.Invoke(c, Args);
             }
             catch (TargetInvocationException e)
             {
                 ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 throw;
-            }
-            if (Result is IEnumerator && c is MonoBehaviour)
-            {
-                ((MonoBehaviour)c).StartCoroutine((IEnumerator)Result);
             }
         }
 
@@ -547,7 +511,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo F in T.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (F.IsPublic || F.IsDefined(typeof(SerializeField), false))
+                    if (F.IsPublic)
                     {
                         F.SetValue(clone, Remap(F.GetValue(source), map));
                     }
@@ -590,10 +554,6 @@ namespace UnityEngine
             {
                 c.bOnEnabled = false;
                 Send(c, "OnDisable");
-            }
-            if (c.bAwoken)
-            {
-                Send(c, "OnDestroy");
             }
             c.bDestroyed = true;
             c.gameObject.Components.Remove(c);
