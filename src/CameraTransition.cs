@@ -89,7 +89,9 @@ public class CameraTransition : MonoBehaviour
 
     void Update()
     {
+#if UNITY_EDITOR
         Do_Test_Input();
+#endif
 
         if (bRunning)
         {

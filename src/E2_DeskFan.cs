@@ -15,7 +15,7 @@ public class E2_DeskFan : MonoBehaviour
     void Update()
     {
         // The blades spin a constant 1000 degrees per second, independent of the sweep.
-        Blades.transform.Rotate(Blades.transform.forward,1000.0f * Time.deltaTime);
+        Blades.transform.Rotate(Vector3.forward,1000.0f * Time.deltaTime);
 
         float Amt = ArcChange * Time.deltaTime;
         Arc += Amt;
@@ -26,7 +26,7 @@ public class E2_DeskFan : MonoBehaviour
             ArcChange = -ArcChange;
         }
 
-        Cage.transform.Rotate(Cage.transform.up, Amt);
+        Cage.transform.Rotate(Vector3.up, Amt);
     }
 
 }

@@ -81,6 +81,12 @@ public class GameCamera : MonoBehaviour
     {
         if (GrabScreenshot == true)
         {
+            // The capture texture follows the screen when the resolution has changed since wake.
+            if (ScreenshotTex.width != Screen.width || ScreenshotTex.height != Screen.height)
+            {
+                Destroy(ScreenshotTex);
+                ScreenshotTex = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
+            }
             ScreenshotTex.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, true);
             ScreenshotTex.Apply();
 
@@ -95,6 +101,7 @@ public class GameCamera : MonoBehaviour
 
             byte[] bytes = MiniTex.EncodeToPNG();
             File.WriteAllBytes(ScreenshotName, bytes);
+            Destroy(MiniTex);
 
             GrabScreenshot = false;
         }

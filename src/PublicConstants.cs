@@ -415,10 +415,11 @@ public class PublicConstants
 				return "Votre voiture minable ne pourra pas faire l'affaire comme véhicule de super héros. Vous devez trouver une puissante super-voiture pour être pris au sérieux." ;
 			case EpisodeTask.E2_ObtainCrimecave :
 				return "Apparemment, se servir d'un immeuble d'East Harlem comme base d'opérations pour un super-héros ne fera pas bonne impression. Vous devez trouver un endroit approprié pour votre repaire." ;
+			case EpisodeTask.E2_TransformIntoKyle :
+				return "La réceptionniste des bureaux de télévision veut une photo de vous en tant que Kyle, votre alter-ego. Vous devez trouver un moyen de vous transformer en Kyle et demander à Mel de vous prendre en photo." ;
 		}
 
-		// Any task without a case here, E2_TransformIntoKyle among them, returns this error text
-		// instead of throwing.
+		// A value without a case here returns this error text instead of throwing.
 		return "Error 101: Task description not found:" + T ;
 	}
 	public static string GetMapLocation( PublicConstants.MapLocation M )

@@ -7,8 +7,8 @@ public class Screenshot : MonoBehaviour
     protected int NextScreen = 1;
     void Awake()
     {
-        // Screenshots are numbered from 0; the first missing number becomes the next file, so
-        // later gaps are written over on later shots.
+        // Screenshots are numbered from 0; the first missing number becomes the next file, and
+        // each shot skips numbers already taken.
         string Stem = Application.persistentDataPath;
         FilenameRoot = Stem+"/Screenshots/";
         EnsureDirectoryExists();
@@ -39,6 +39,10 @@ public class Screenshot : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.K))
         {
+            while (File.Exists(FilenameRoot+"Screen"+NextScreen+".png"))
+            {
+                NextScreen++;
+            }
             // The capture is saved at twice the screen resolution.
             Application.CaptureScreenshot(FilenameRoot+"Screen"+NextScreen+".png",2);
             NextScreen++;

@@ -56,7 +56,7 @@ public class SitDownNode : ConversationNode
 	public override void Unload()
 	{
 		AnimationState State = MyCharacter.animation[NameOnly];
-		if(State != null)
+		if(State != null && SitDownClip != null)
 		{
 			MyCharacter.animation.RemoveClip(State.clip);
 		}
@@ -77,12 +77,15 @@ public class SitDownNode : ConversationNode
 		
 		// Appends "_1" until the name is free, so two nodes streaming the same clip onto one
 		// character never overwrite each other's state.
-		while(MyCharacter.animation[NameOnly] != null)
+		while(C != null && MyCharacter.animation[NameOnly] != null)
 		{
 			NameOnly += "_1";
 		}
 		
-		MyCharacter.animation.AddClip(SitDownClip, NameOnly);
+		if(C != null)
+		{
+			MyCharacter.animation.AddClip(SitDownClip, NameOnly);
+		}
 		SetPreloaded();	
 		if(OnPreloadComplete != null)
 		{
@@ -98,8 +101,8 @@ public class SitDownNode : ConversationNode
 		SitPosition = PointManager.GetInstance().FindPoint(SitPositionName);			
 		WalkLength = MyCharacter.GetAnimationLength(MyCharacter.GetWalkAnimationName());
 		
-		// Without a path containing "/", nothing is streamed and the node still reports itself
-		// preloaded with a null clip.
+		// A name without "/" is a state the character already holds: nothing is streamed or added,
+		// and the node still reports itself preloaded.
 		if(SitDownAnim != string.Empty)
 		{
 			if(SitDownAnim.Contains("/"))
@@ -109,6 +112,7 @@ public class SitDownNode : ConversationNode
 			}
 			else
 			{
+				NameOnly = SitDownAnim;
 				AnimStreamingFinished(null);
 			}
 		}
@@ -149,6 +153,7 @@ public class SitDownNode : ConversationNode
     	CurrentTime = 0;
 		bStarted = true;
 		bMaxTimeSet = false;
+		bPlayedSource = false;
 		PlayingWalk = true;
 		AnimController = MyCharacter.PlayAnimation(MyCharacter.GetWalkAnimationName(), 0.25f, 1.0f, WrapMode.ClampForever);	
 		// Speed zero means the animation clock is advanced by hand in UpdateAnimation, keeping

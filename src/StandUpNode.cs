@@ -57,7 +57,7 @@ public class StandUpNode : ConversationNode
 	public override void Unload()
 	{
 		AnimationState State = MyCharacter.animation[NameOnly];
-		if(State != null)
+		if(State != null && StandUpClip != null)
 		{
 			MyCharacter.animation.RemoveClip(State.clip);
 		}
@@ -78,12 +78,15 @@ public class StandUpNode : ConversationNode
 		
 		// Appends "_1" until the name is free, so clips with the same file name don't replace one
 		// another on the character.
-		while(MyCharacter.animation[NameOnly] != null)
+		while(C != null && MyCharacter.animation[NameOnly] != null)
 		{
 			NameOnly += "_1";
 		}
 		
-		MyCharacter.animation.AddClip(StandUpClip, NameOnly);
+		if(C != null)
+		{
+			MyCharacter.animation.AddClip(StandUpClip, NameOnly);
+		}
 		SetPreloaded();
 		if(OnPreloadComplete != null)
 		{
@@ -100,8 +103,8 @@ public class StandUpNode : ConversationNode
 		WalkLength = MyCharacter.GetAnimationLength(MyCharacter.GetWalkAnimationName());
 		
 		
-		// Without a path containing "/", nothing is streamed and the node still reports itself
-		// preloaded with a null clip.
+		// A name without "/" is a state the character already holds: nothing is streamed or added,
+		// and the node still reports itself preloaded.
 		if(StandUpAnim != string.Empty)
 		{
 			if(StandUpAnim.Contains("/"))
@@ -111,6 +114,7 @@ public class StandUpNode : ConversationNode
 			}
 			else
 			{
+				NameOnly = StandUpAnim;
 				AnimStreamingFinished(null);
 			}
 		}
@@ -149,6 +153,7 @@ public class StandUpNode : ConversationNode
     	CurrentTime = 0;
 		bStarted = true;
 		bMaxTimeSet = false;
+		bPlayedSource = false;
 		// Order is the reverse of sitting: the stand-up clip plays first, the walk follows.
 		PlayingWalk = false;
 		AnimController = MyCharacter.PlayAnimation(NameOnly, 0.25f, 1.0f, WrapMode.ClampForever);			

@@ -35,7 +35,7 @@ public class StartAnimationNode : ConversationNode
 		if(MyCharacter != null)
 		{
 			AnimationState State = MyCharacter.animation[NameOnly];
-			if(State != null)
+			if(State != null && AnimClip != null)
 			{
 				MyCharacter.animation.RemoveClip(State.clip);
 			}
@@ -62,12 +62,15 @@ public class StartAnimationNode : ConversationNode
 		
 		// Suffixes the state name until it is unused, keeping earlier copies of a same-named clip
 		// intact.
-		while(MyCharacter.animation[NameOnly] != null)
+		while(C != null && MyCharacter.animation[NameOnly] != null)
 		{
 			NameOnly += "_1";
 		}
 		
-		MyCharacter.animation.AddClip(AnimClip, NameOnly);
+		if(C != null)
+		{
+			MyCharacter.animation.AddClip(AnimClip, NameOnly);
+		}
 		SetPreloaded();
 		if(OnPreloadComplete != null)
 		{
@@ -90,6 +93,7 @@ public class StartAnimationNode : ConversationNode
 			}
 			else
 			{
+				NameOnly = Anim;
 				AnimStreamingFinished(null);
 			}
 		}

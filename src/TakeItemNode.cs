@@ -31,7 +31,7 @@ public class TakeItemNode : ConversationNode
 	public override void Unload()
 	{
 		AnimationState State = MyCharacter.animation[NameOnly];
-		if(State != null)
+		if(State != null && AnimClip != null)
 		{
 			MyCharacter.animation.RemoveClip(State.clip);
 		}
@@ -50,12 +50,15 @@ public class TakeItemNode : ConversationNode
 	{
 		AnimClip = C;		
 		
-		while(MyCharacter.animation[NameOnly] != null)
+		while(C != null && MyCharacter.animation[NameOnly] != null)
 		{
 			NameOnly += "_1";
 		}
 		
-		MyCharacter.animation.AddClip(AnimClip, NameOnly);
+		if(C != null)
+		{
+			MyCharacter.animation.AddClip(AnimClip, NameOnly);
+		}
 		SetPreloaded();
 		if(OnPreloadComplete != null)
 		{
@@ -78,6 +81,7 @@ public class TakeItemNode : ConversationNode
 			}
 			else
 			{
+				NameOnly = Anim;
 				AnimStreamingFinished(null);
 			}
 		}

@@ -105,6 +105,11 @@ public class ConversationTests
         Host.Run(1f);
         Assert.False(Panel.IsPlaying());
         Assert.Null(Ch.animation["Wave"]);
+
+        // a plain name plays the character's own state, which stays on it
+        Play(new StartAnimationNode { Char = Mel, Anim = "SitIdle", AnimSpeed = 1, AnimWrapMode = WrapMode.Loop }, 0.1f);
+        Assert.True(Ch.animation.IsPlaying("SitIdle"));
+        Assert.NotNull(Ch.animation["SitIdle"]);
     }
 
     [Fact]
@@ -192,5 +197,9 @@ public class ConversationTests
         Host.Run(1f);
         Assert.False(Panel.IsPlaying());
         Assert.True(Ch.animation.IsPlaying("Idle"));
+
+        Play(new TakeItemNode { Char = Mel, Anim = "SitIdle", ObjectName = "", ItemName = "", TakeTime = 1 }, 1.5f);
+        Assert.False(Panel.IsPlaying());
+        Assert.NotNull(Ch.animation["SitIdle"]);
     }
 }

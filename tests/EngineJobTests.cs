@@ -219,6 +219,11 @@ public class EngineJobTests
         Host.Step(1 / 30f);
 
         Assert.Equal(new[] { 40, 22 }, PngSize(Path));
+
+        Host.SetScreenSize(640, 360);
+        GC.TakeScreenshot(Path);
+        Host.Step(1 / 30f);
+        Assert.Equal(new[] { 80, 45 }, PngSize(Path));
     }
 
     [Fact]
@@ -256,16 +261,13 @@ public class EngineJobTests
     }
 
     [Fact]
-    public void CameraTransitionKeyABeginsAndADoneCallbackMayBeginAnother()
+    public void CameraTransitionIgnoresKeyAInPlayAndADoneCallbackMayBeginAnother()
     {
         GameCamera GC = MakeCamera(true);
         TwirlEffect Twirl = GC.GetComponent<TwirlEffect>();
         Host.PressKey(KeyCode.A);
         Host.Step(0.25f);
         Host.ReleaseKey(KeyCode.A);
-        Assert.True(Twirl.enabled && Twirl.angle > 0.0f);
-
-        Steps(9, 0.25f);
         Assert.False(Twirl.enabled);
 
         CameraTransition T = GC.GetTransition();
@@ -280,12 +282,10 @@ public class EngineJobTests
     }
 
     [Fact]
-    public void CameraTransitionWithoutTwirlDisablesItselfSoKeyADoesNothing()
+    public void CameraTransitionWithoutTwirlDisablesItself()
     {
         GameCamera GC = MakeCamera(false);
         Assert.False(GC.GetTransition().enabled);
-        Host.PressKey(KeyCode.A);
-        Host.Step(0.25f);
     }
 
     [Fact]
@@ -320,8 +320,8 @@ public class EngineJobTests
         Assert.Equal("FFFFFF", PublicConstants.GetCharacterColour("Penelope"));
         Assert.Equal("Faire un Plan", PublicConstants.GetEpisodeTaskTitle(PublicConstants.EpisodeTask.E2_MakeAPlan));
         Assert.StartsWith("Si vous devez", PublicConstants.GetEpisodeTaskDescription(PublicConstants.EpisodeTask.E2_MakeAPlan));
-        Assert.Equal("Error 101: Task description not found:E2_TransformIntoKyle",
-            PublicConstants.GetEpisodeTaskDescription(PublicConstants.EpisodeTask.E2_TransformIntoKyle));
+        Assert.StartsWith("La réceptionniste", PublicConstants.GetEpisodeTaskDescription(PublicConstants.EpisodeTask.E2_TransformIntoKyle));
+        Assert.Equal("Error 101: Task description not found:99", PublicConstants.GetEpisodeTaskDescription((PublicConstants.EpisodeTask)99));
         Assert.StartsWith("La réceptionniste", PublicConstants.GetEpisodeSubTaskDescription(PublicConstants.EpisodeSubTask.E2_GetMoney_Passport));
         Assert.Equal("Error 102: Sub-Task description not found:99", PublicConstants.GetEpisodeSubTaskDescription((PublicConstants.EpisodeSubTask)99));
         Assert.Equal("Parc", PublicConstants.GetMapLocation(PublicConstants.MapLocation.E2_Park));
