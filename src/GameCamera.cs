@@ -136,7 +136,7 @@ public class GameCamera : MonoBehaviour
     void SetAR(int X, int Y)
     {
         float TargetAspect = 16.0f / 9.0f;
-        float WindowAspect = (float)X / (float)Y;
+        float WindowAspect = (float)X / Y;
 
         // For example, 4:3 gives 0.75, so the viewport is 75 percent high and starts 12.5 percent
         // up.

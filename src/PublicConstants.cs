@@ -755,6 +755,4 @@ public class PublicConstants
 		String,
 		Bool
 	} ; 
-
-	static System.Collections.Generic.Dictionary<string, int> vi ;
 }

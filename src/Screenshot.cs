@@ -9,8 +9,7 @@ public class Screenshot : MonoBehaviour
     {
         // Screenshots are numbered from 0; the first missing number becomes the next file, and
         // each shot skips numbers already taken.
-        string Stem = Application.persistentDataPath;
-        FilenameRoot = Stem+"/Screenshots/";
+        FilenameRoot = Application.persistentDataPath+"/Screenshots/";
         EnsureDirectoryExists();
         bool bFilesExist = true;
         int CurrentScreen = -1;

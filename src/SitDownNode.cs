@@ -134,8 +134,7 @@ public class SitDownNode : ConversationNode
 	string GetNameOfAnimation(string FullPath)
 	{		
 		int LastSlash = FullPath.LastIndexOf("/");
-		string sub = FullPath.Substring(LastSlash + 1,(FullPath.Length - (LastSlash + 1)));	
-		return sub;
+		return FullPath.Substring(LastSlash + 1, FullPath.Length - (LastSlash + 1));
 	}	
 
 	public override bool IsFinishedPreloading()
@@ -162,7 +161,6 @@ public class SitDownNode : ConversationNode
 		
 		StartPos = MyCharacter.transform.position;
 		StartRot = MyCharacter.transform.rotation;		
-		Vector3 Distance = SitPosition.position - StartPos;		
 		TargetPos = SitPosition.position;
 		TargetRot = SitPosition.rotation;
 	}

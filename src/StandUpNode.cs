@@ -136,8 +136,7 @@ public class StandUpNode : ConversationNode
 	string GetNameOfAnimation(string FullPath)
 	{		
 		int LastSlash = FullPath.LastIndexOf("/");
-		string sub = FullPath.Substring(LastSlash + 1,(FullPath.Length - (LastSlash + 1)));	
-		return sub;
+		return FullPath.Substring(LastSlash + 1, FullPath.Length - (LastSlash + 1));
 	}	
 
 	public override bool IsFinishedPreloading()
@@ -161,8 +160,6 @@ public class StandUpNode : ConversationNode
 		
 		StartPos = MyCharacter.transform.position;
 		StartRot = MyCharacter.transform.rotation;		
-		NavMeshHit hit;		
-		
 		Vector3 Distance = StandPosition.position - StartPos;		
 		TargetPos = StandPosition.position;
 		// Faces the travel direction; if start and target coincide the direction is zero and

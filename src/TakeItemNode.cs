@@ -104,8 +104,7 @@ public class TakeItemNode : ConversationNode
 	string GetNameOfAnimation(string FullPath)
 	{		
 		int LastSlash = FullPath.LastIndexOf("/");
-		string sub = FullPath.Substring(LastSlash + 1,(FullPath.Length - (LastSlash + 1)));	
-		return sub;
+		return FullPath.Substring(LastSlash + 1, FullPath.Length - (LastSlash + 1));
 	}	
 
 	public override bool IsFinishedPreloading()

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Conversations (issue 5), each played through ConversationPanel frame by frame.
+// Conversations, each played through ConversationPanel frame by frame.
 public class ConversationTests
 {
     const PublicConstants.Character Mel = PublicConstants.Character.Mel;

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-//! the engine jobs of issue 2, run through the game's own code as Unity runs it
+//! the game's scene objects and cameras, run through the game's own code as Unity runs it
 public class EngineJobTests
 {
     public EngineJobTests()

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Task = PublicConstants.EpisodeTask;
 
-// Issue 6: the task list, the radial menu and hotspots, the UI prefab, UITools.
+// The task list, the radial menu and hotspots, the UI prefab, UITools.
 public class MenuTests
 {
     public MenuTests()

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Flag = PublicConstants.EpisodeFlag;
 
-// The services of issue 4: messages, save data and scene setup, audio, idle, profile.
+// The services: messages, save data and scene setup, audio, idle, profile.
 public class ServiceTests
 {
     public ServiceTests()

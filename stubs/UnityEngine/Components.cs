@@ -21,10 +21,6 @@ namespace UnityEngine
     {
     }
 
-    public struct NavMeshHit
-    {
-    }
-
     public class AudioClip : Object
     {
         public float length { get; private set; }
